@@ -51,8 +51,8 @@ public class RadarArrows : MonoBehaviour {
 	//here we determine the position and angle of the arrows for each object
 	public void OnGUI () {
 		// Drawing only happens during Repaint; OnGUI also runs for layout and input events, which
-		// would otherwise repeat the work. objects stays null until NoStart has run.
-		if (Event.current.type.Equals(EventType.Repaint) && errorless && objects.Length > 0) { //run if there are no errors
+		// would otherwise repeat the work. objects stays null until NoStart has run, and ?. skips those frames.
+		if (Event.current.type.Equals(EventType.Repaint) && errorless && objects?.Length > 0) { //run if there are no errors
 			xCenter = cam.pixelWidth / 2; //basic calculations are applied early in order to minimalize computational expense
 			yCenter = cam.pixelHeight / 2;
 			screenSlope = (float)cam.pixelHeight / cam.pixelWidth;
