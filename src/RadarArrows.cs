@@ -69,16 +69,16 @@ public class RadarArrows : MonoBehaviour {
 
 				var screenPos = cam.WorldToViewportPoint(projectedPos); //convert the world space projected point to a screenpoint
 
-				// Behind the camera the viewport projection comes out mirrored, so x and y are
-				// negated to keep the arrow on the side the object is really on.
+				// Behind the camera the viewport projection comes out mirrored through the centre, so
+				// x and y are flipped around 0.5 to keep the arrow on the side the object is really on.
 				if (screenPos.z < 0) { //makes sure the point will be in a straight flip (put the point exactly behind the screen)
-					screenPos.x *= -1;
-					screenPos.y *= -1;
+					screenPos.x = 1 - screenPos.x;
+					screenPos.y = 1 - screenPos.y;
 				}
 
 				// Behind the camera, an arrow is shown only when the point is outside the
-				// blindSpot band on both x and y; blindSpot 0.5 hides 0.25 to 0.75.
-				if (screenPos.z > 0 || (screenPos.z < 0 && (screenPos.x > 0.5f + (blindSpot / 2) || screenPos.x < 0.5f - (blindSpot / 2)) && (screenPos.y < 0.5f - (blindSpot / 2) || screenPos.y > 0.5f + (blindSpot / 2)))) { 
+				// blindSpot square on x or on y; blindSpot 0.5 hides 0.25 to 0.75.
+				if (screenPos.z > 0 || (screenPos.z < 0 && (screenPos.x > 0.5f + (blindSpot / 2) || screenPos.x < 0.5f - (blindSpot / 2) || screenPos.y < 0.5f - (blindSpot / 2) || screenPos.y > 0.5f + (blindSpot / 2)))) { 
 					float pointX = screenPos.x * cam.pixelWidth; //multiply by screenspace to get actually screen position
 					// Viewport y grows upward while GUI y grows downward, so it is flipped.
 					float pointY = cam.pixelHeight - (screenPos.y * cam.pixelHeight);

@@ -49,6 +49,14 @@ public class ExampleTests {
 	}
 
 	[Fact]
+	public void BehindArrowsKeepTheirSideOutsideTheBlindSpot () {
+		var f = Frames(Lines("", 5), "30,0,-50", "0,-20,-50", "0,-100,-50")[5];
+		Assert.Equal(2, f.Split("arrow at").Length - 1);
+		Assert.Contains("arrow at (770, 28) size 30 turned -33.7", f);
+		Assert.Contains("arrow at (385, 570) size 30 turned 90", f);
+	}
+
+	[Fact]
 	public void SetupCheckStopsTheArrows () {
 		var output = new StringWriter();
 		Console.SetOut(output);
