@@ -92,6 +92,13 @@ public class RadarArrows : MonoBehaviour {
 						Graphics.DrawTexture(new Rect(pos.x - halfSize,pos.y - halfSize,size,size),arrow); //draw arrow texture at position
 
 						GUIUtility.RotateAroundPivot(-newAngle,pos); //rotate the arrow back (this might not be necessary)
+					} else if (hoverOnScreen) { //on-screen, hover the arrow at the point, pointing back at the object
+						Vector2 pos = new Vector2(pointX,pointY);
+
+						GUIUtility.RotateAroundPivot(180 - angle,pos);
+						Graphics.DrawTexture(new Rect(pointX - halfSize,pointY - halfSize,size,size),arrow);
+
+						GUIUtility.RotateAroundPivot(angle - 180,pos);
 					}
 				}
 			}

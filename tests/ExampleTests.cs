@@ -57,6 +57,14 @@ public class ExampleTests {
 	}
 
 	[Fact]
+	public void OnScreenArrowHoversUnlessToggledOff () {
+		var f = Frames(Lines("", 5) + "#9=180\n#8\n", "0,0,50");
+		Assert.Contains("arrow at (385, 77) size 30 turned 90", f[5]);
+		Assert.Contains("turned 180", f[6]);
+		Assert.DoesNotContain("arrow", f[7]);
+	}
+
+	[Fact]
 	public void SetupCheckStopsTheArrows () {
 		var output = new StringWriter();
 		Console.SetOut(output);
