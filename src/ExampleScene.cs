@@ -24,8 +24,7 @@ public class ExampleScene : MonoBehaviour {
 
 		if (GUILayout.Button("Spawn Enemy")) {
 			Transform ent = null;
-			// The x range is lopsided, -100 to 40, so spawns lean toward negative x.
-			ent = (Transform) Instantiate(enemy,new Vector3(Random.Range(-100,40),Random.Range(-100,100),Random.Range(-100,100)),Quaternion.identity);
+			ent = (Transform) Instantiate(enemy,new Vector3(Random.Range(-100,100),Random.Range(-100,100),Random.Range(-100,100)),Quaternion.identity);
 		}
 
 		GUILayout.Label("Blind Spot");
