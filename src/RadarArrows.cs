@@ -36,16 +36,15 @@ public class RadarArrows : MonoBehaviour {
 			errorless = false;
 		}
 
-		// Tagged objects are gathered half a second later, and NoStart keeps retrying until at
-		// least one exists.
+		// Tagged objects are gathered half a second later, and NoStart gathers them again every
+		// half second.
 		Invoke("NoStart",0.5f);
 	}
 
 	public void NoStart () { //wait for everything to load, then grab objects to point to
 		objects = GameObject.FindGameObjectsWithTag(tagToFind);
-		// objects is only gathered here, so enemies spawned after the first non-empty result never
-		// get an arrow.
-		if (objects.Length == 0) Invoke("NoStart",0.5f);
+		// gathering again lets enemies spawned later get an arrow too.
+		Invoke("NoStart",0.5f);
 	}
 
 	//here we determine the position and angle of the arrows for each object

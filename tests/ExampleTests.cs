@@ -38,6 +38,9 @@ public class ExampleTests {
 	[Fact]
 	public void SpawnEnemyInstantiatesOne () {
 		Assert.Single(Frames("#1\n")[0].Split('\n'), l => l.StartsWith("instantiate Enemy at ("));
+		//enemies spawned after the first was found get arrows too; blind spot 0 shows those behind
+		var f = Frames("#1\n" + Lines("", 5) + "#2 #2 #2 #2 #2 #1 #1\n" + Lines("", 4));
+		Assert.True(f[10].Split("arrow at").Length > 2, f[10]);
 	}
 
 	[Fact]
