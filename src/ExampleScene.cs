@@ -23,8 +23,7 @@ public class ExampleScene : MonoBehaviour {
 		RadarArrows rcs = gameObject.GetComponent(typeof(RadarArrows)) as RadarArrows;
 
 		if (GUILayout.Button("Spawn Enemy")) {
-			Transform ent = null;
-			ent = (Transform) Instantiate(enemy,new Vector3(Random.Range(-100,100),Random.Range(-100,100),Random.Range(-100,100)),Quaternion.identity);
+			Instantiate(enemy,new Vector3(Random.Range(-100,100),Random.Range(-100,100),Random.Range(-100,100)),Quaternion.identity);
 		}
 
 		GUILayout.Label("Blind Spot");
